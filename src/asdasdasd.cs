@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class asdasdasd : MonoBehaviour {
+
+    public GameObject water;
+    public GameObject waterfall;
+
+	// Use this for initialization
+	void Start () {
+        
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+    void OnMouseDown()
+    {
+        waterfall.SetActive(true);
+    }
+}

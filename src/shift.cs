@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class shift : MonoBehaviour {
+
+    public GameObject t;
+    public Material [] materials;
+
+	// Use this for initialization
+	void Start () {
+
+        materials = new Material[11];
+        for (int i = 0; i < materials.Length; i++)
+        {
+            materials[i] = t.transform.renderer.materials[i];
+        }
+        if (!excavatorselectionscript.selection)
+        {
+            
+         t.transform.renderer.materials[4].color = Color.blue;
+            
+        }
+        else
+            if (excavatorselectionscript.selection)
+            {
+                
+                t.transform.renderer.materials[4].color = Color.red;
+            }
+
+	}
+
+	// Update is called once per frame
+	void Update () {
+
+        
+	}
+
+
+}
