@@ -39,7 +39,7 @@ namespace UnityEngine
     {
         public string name;
         public string tag = "Untagged";
-        public bool activeSelf = true;
+        public bool activeSelf { get; private set; } = true;
         public readonly Transform transform;
         internal readonly List<Component> components = new();
 
@@ -226,14 +226,14 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             frameTime = seconds;
-            foreach (var b in Behaviours().Where(b => !b.started))
+            foreach (var b in Behaviours().Where(b => !b.started && b.gameObject.activeSelf))
             {
                 b.started = true;
                 Send(b, "Start");
             }
             if (Input.GetMouseButtonDown(0) && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out var hit))
                 foreach (var b in hit.collider.gameObject.components.OfType<MonoBehaviour>()) Send(b, "OnMouseDown");
-            foreach (var b in Behaviours().Where(b => b.gameObject.activeSelf)) Send(b, "Update");
+            foreach (var b in Behaviours().Where(b => b.started && b.gameObject.activeSelf)) Send(b, "Update");
             var running = routines.ToList();
             routines.Clear();
             foreach (var (routine, wait) in running)
