@@ -231,7 +231,7 @@ namespace UnityEngine
                 b.started = true;
                 Send(b, "Start");
             }
-            if (Input.GetMouseButtonDown(0) && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out var hit))
+            if (Input.GetMouseButtonDown(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out var hit))
                 foreach (var b in hit.collider.gameObject.components.OfType<MonoBehaviour>()) Send(b, "OnMouseDown");
             foreach (var b in Behaviours().Where(b => b.started && b.gameObject.activeSelf)) Send(b, "Update");
             var running = routines.ToList();
