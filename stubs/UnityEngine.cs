@@ -127,9 +127,10 @@ namespace UnityEngine
             foreach (var c in Player.objects.Where(g => g.activeSelf).Select(g => g.GetComponent<Collider>()).Where(c => c != null))
             {
                 var p = c.transform.position;
+                var centre = new N.Vector3(p.x, p.y, p.z) - o;
                 var half = new N.Vector3(c.size.x, c.size.y, c.size.z) / 2;
-                var t1 = (new N.Vector3(p.x, p.y, p.z) - half - o) / d;
-                var t2 = (new N.Vector3(p.x, p.y, p.z) + half - o) / d;
+                var t1 = (centre - half) / d;
+                var t2 = (centre + half) / d;
                 var lo = N.Vector3.Min(t1, t2);
                 var hi = N.Vector3.Max(t1, t2);
                 var near = Math.Max(0, Math.Max(lo.X, Math.Max(lo.Y, lo.Z)));
@@ -237,7 +238,7 @@ namespace UnityEngine
             var running = routines.ToList();
             routines.Clear();
             foreach (var (routine, wait) in running)
-                if (wait - Time.deltaTime > 0) routines.Add((routine, wait - Time.deltaTime));
+                if (wait > Time.deltaTime) routines.Add((routine, wait - Time.deltaTime));
                 else Run(routine);
             lastButton = button;
             lastKey = key;
