@@ -13,6 +13,7 @@ namespace UnityEngine
     public record struct Vector3(float x, float y, float z)
     {
         public static Vector3 up => new(0, 1, 0);
+        internal N.Vector3 numerics => new(x, y, z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
         public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
@@ -91,7 +92,7 @@ namespace UnityEngine
 
         public Vector3 TransformDirection(Vector3 v)
         {
-            var r = N.Vector3.Transform(new N.Vector3(v.x, v.y, v.z), rotation);
+            var r = N.Vector3.Transform(v.numerics, rotation);
             return new(r.X, r.Y, r.Z);
         }
     }
@@ -122,13 +123,12 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance)
         {
             hit = default;
-            var o = new N.Vector3(origin.x, origin.y, origin.z);
-            var d = N.Vector3.Normalize(new N.Vector3(direction.x, direction.y, direction.z));
+            var o = origin.numerics;
+            var d = N.Vector3.Normalize(direction.numerics);
             foreach (var c in Player.objects.Where(g => g.activeSelf).Select(g => g.GetComponent<Collider>()).Where(c => c != null))
             {
-                var p = c.transform.position;
-                var centre = new N.Vector3(p.x, p.y, p.z) - o;
-                var half = new N.Vector3(c.size.x, c.size.y, c.size.z) / 2;
+                var centre = c.transform.position.numerics - o;
+                var half = c.size.numerics / 2;
                 var t1 = (centre - half) / d;
                 var t2 = (centre + half) / d;
                 var lo = N.Vector3.Min(t1, t2);
