@@ -13,7 +13,7 @@ public class s : MonoBehaviour
     void Update()
     {
 
-        transform.audio.Play();
+        if (!transform.audio.isPlaying) transform.audio.Play();
 
     }
 }

@@ -107,7 +107,7 @@ namespace UnityEngine
     public class AudioSource : Component
     {
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { isPlaying = true; Debug.Log("AudioSource.Play " + gameObject.name); }
     }
 
     public class Camera : Component

@@ -186,5 +186,7 @@ public class GameTests
     {
         ToFireLevel();
         Assert.True(O("engine").GetComponent<AudioSource>().isPlaying);
+        Play("wait 1");
+        Assert.Equal(1, Count("AudioSource.Play engine"));
     }
 }
