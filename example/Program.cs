@@ -144,7 +144,7 @@ public static class Program
         var engine = Obj("engine");
         engine.AddComponent<AudioSource>();
         engine.AddComponent<s>();
-        Button("water", -3, -4).AddComponent<asdasdasd>().waterfall = stream;
+        Button("water", -3, -4).AddComponent<waterbutton>().waterfall = stream;
         var hose = Obj("hose", 8, 0).AddComponent<waterray>();
         hose.waterP = stream;
         hose.gameC = controls;
