@@ -143,7 +143,7 @@ public static class Program
         Obj("wheel back", -1, -3).AddComponent<tyrerotate>();
         var engine = Obj("engine");
         engine.AddComponent<AudioSource>();
-        engine.AddComponent<s>();
+        engine.AddComponent<playsound>();
         Button("water", -3, -4).AddComponent<waterbutton>().waterfall = stream;
         var hose = Obj("hose", 8, 0).AddComponent<waterray>();
         hose.waterP = stream;
