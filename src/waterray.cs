@@ -53,8 +53,8 @@ public class waterray : MonoBehaviour
         }
 
         Vector3 fwd = transform.TransformDirection(Vector3.up);
-        Debug.DrawRay(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, Color.red);
-        if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, out hit, 10.0f) && TimeController.waterAnim)
+        Debug.DrawRay(transform.position + frontoffSets, fwd, Color.red);
+        if (Physics.Raycast(transform.position + frontoffSets, fwd, out hit, 10.0f) && TimeController.waterAnim)
         {
             if (hit.collider.tag == "fire1")
             {
@@ -97,7 +97,7 @@ public class waterray : MonoBehaviour
         
         yield return new WaitForSeconds(0.5f);
         waterP.SetActive(false);
-        yield return new WaitForSeconds(02f);
+        yield return new WaitForSeconds(2f);
        GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
         Time.timeScale = 0f;
         gameC.SetActive(false);
